@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// AdsMgr 의 필드로만 쓰인다
+public class CustomMgr : MonoBehaviour
+{
+}
