@@ -355,7 +355,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Game time in seconds since the scene was loaded.
 		/// </summary>
-		public static double time { get; private set; }
+		private static double time;
 
 		public static void LoadScene(Action build)
 		{
