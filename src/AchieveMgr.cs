@@ -162,14 +162,15 @@ public class AchieveMgr : MonoBehaviour
 					cmpConnectDBMgr.UpdateAchieveData( Singleton< TCDataMgr >.Instance.achieveDataList[ i ] );
 
 					achieveItemList[ i ].SetBtnAvailable( 1 );
-					// Only rows that newly become claimable are counted; rows dropping back to 0
-					// are not subtracted here.
 					iAvailCount++;
 				}
 			} else if ( Singleton< TCDataMgr >.Instance.achieveDataList[ i ].IHave == 1 ) {
 				if ( curcond < Singleton< TCDataMgr >.Instance.achieveDataList[ i ].TargetCond ) {
 					Singleton< TCDataMgr >.Instance.achieveDataList[ i ].IHave = 0;
 					cmpConnectDBMgr.UpdateAchieveData( Singleton< TCDataMgr >.Instance.achieveDataList[ i ] );
+
+					achieveItemList[ i ].SetBtnAvailable( 0 );
+					iAvailCount--;
 				}
 			}
 		}
