@@ -111,17 +111,17 @@ public class AdsMgr : MonoBehaviour
 	/// </summary>
 	public void TestUAGold()
 	{
-		ShowRewardAds(AD_Admob, ADS_TYPE_SHOP, ZN_SHOP_GOLD, 2, 0, "rewardedVideo");
+		ShowRewardAds(AD_Admob, ADS_TYPE_SHOP, ZN_SHOP_GOLD, ShopMgr.TAB_GOLD, 0, "rewardedVideo");
 	}
 
 	public void TestUADia()
 	{
-		ShowRewardAds(AD_Admob, ADS_TYPE_SHOP, ZN_SHOP_DIA, 1, 0, "rewardedVideo");
+		ShowRewardAds(AD_Admob, ADS_TYPE_SHOP, ZN_SHOP_DIA, ShopMgr.TAB_DIA, 0, "rewardedVideo");
 	}
 
 	public void TestMediation()
 	{
-		ShowRewardAds(AD_Admob, ADS_TYPE_SHOP, ZN_SHOP_DIA, 1, 0, string.Empty);
+		ShowRewardAds(AD_Admob, ADS_TYPE_SHOP, ZN_SHOP_DIA, ShopMgr.TAB_DIA, 0, string.Empty);
 	}
 
 	/// <summary>
@@ -237,9 +237,9 @@ public class AdsMgr : MonoBehaviour
 		{
 			case eAdsFinish.Success:
 				TCDataMgr.playData.AdsCount += 1;
-				Singleton<TCDataMgr>.Instance.CheckCard(14);
+				Singleton<TCDataMgr>.Instance.CheckCard(TCDataMgr.CARD_COND_ADS);
 				
-				cmpAchieveMgr.ReInitItem(2);
+				cmpAchieveMgr.ReInitItem(AchieveMgr.TYPE_Ads);
 				LBACGCMgr.Instance.SaveACScore(3
 					, (int)TCDataMgr.playData.AdsCount, 1);
 
@@ -384,13 +384,12 @@ public class AdsMgr : MonoBehaviour
 		
 		switch (adstype)
 		{
-			// 0 and 1 match AD_Admob and AD_UnityAds.
-			case 0:
+			case AD_Admob:
 				Debug.Log("Admob Interstitial");
 				B_ADS_PLAY = true;
 				AdmobManager.Instance.ShowInterstitial();
 				break;
-			case 1:
+			case AD_UnityAds:
 				Debug.Log("UnityAds Interstitial");
 				B_ADS_PLAY = true;
 				UnityAdsManager.Instance.ShowInterstitial();
