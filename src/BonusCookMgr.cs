@@ -39,7 +39,6 @@ public class BonusCookMgr : MonoBehaviour
 
 	protected IEnumerator AutoProcessTime()
 	{
-		bool bloop = true;
 		do
 		{
 			// The loop polls every 10 seconds; only GetIsBonus can clear bCurBonus.
@@ -57,7 +56,7 @@ public class BonusCookMgr : MonoBehaviour
 				bBonus = true;
 				bCurBonus = true;
 			}
-		} while (bloop);
+		} while (true);
 	}
 
 	/// <summary>
