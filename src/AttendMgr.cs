@@ -25,7 +25,7 @@ public class AttendMgr : MonoBehaviour
 
 	protected bool bLoading = true;
 
-	#region Orignal Day Attend UI
+	#region Original Day Attend UI
 	[Header("Attend UI")]
 	public UILabel lblVIP;
 	public AttendItem[] arAttendItem;
@@ -136,14 +136,14 @@ public class AttendMgr : MonoBehaviour
 		}
 		for (int i = 0; i < arAttendItem.Length; i++)
 		{
-			int idx2 = i + 1;
+			int iDay = i + 1;
 			// Example: grade 3, day 2 gives 50 + 0 * 2 = 50.
 			arIAttendReward[i] = (ulong)(arI_RewardBase[i] + (arI_RewardAdd[i] * idx));
 			arAttendItem[i].SetReward(string.Format("{0:#,0}", arIAttendReward[i]));
 			// 오늘 출석일
-			bool bDone = idx2.Equals(TCDataMgr.playData.AttendCount);
+			bool bDone = iDay.Equals(TCDataMgr.playData.AttendCount);
 			// 오늘 포함 지나간 출석일
-			bool bIsDone = ((idx2 < TCDataMgr.playData.AttendCount)
+			bool bIsDone = ((iDay < TCDataMgr.playData.AttendCount)
 				|| (bDone && TCDataMgr.playData.AttendGet.Equals(2)));
 			// 오늘 출석일 포함 지나간 출석일은 출석 완료
 			arAttendItem[i].SetGetDone(bIsDone);
@@ -212,7 +212,7 @@ public class AttendMgr : MonoBehaviour
 		// drops any remainder.
 		cmpUIGame.SetIncDiamond(getDiaEfc.PlayDiaEffect(), 10, arIAttendReward[nAttend] / 10);
 
-		Singleton<GameMoneyMgr>.Instance.AddDiamond((arIAttendReward[nAttend]));
+		Singleton<GameMoneyMgr>.Instance.AddDiamond(arIAttendReward[nAttend]);
 
 		// 출석 보상 정보 업데이트
 		TCDataMgr.playData.AttendGet = 2;
