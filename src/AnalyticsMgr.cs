@@ -20,7 +20,7 @@ public class AnalyticsMgr : MonoBehaviour
 
 	/// <summary>
 	/// Sends one sample of each custom event with fixed values, so every event name and parameter
-	/// exists in Unity Analytics. It is not called from the code shown.
+	/// exists in Unity Analytics. Nothing in the game calls it.
 	/// </summary>
 	protected void InitFirst()
 	{
