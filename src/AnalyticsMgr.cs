@@ -193,11 +193,11 @@ public class AnalyticsMgr : MonoBehaviour
 	public static void EventUseCash(string productId, decimal price, string currency,
 	string receipt = null, string signature = null)
 	{
-		var evntdia = new Dictionary<string, object>
+		var evntcash = new Dictionary<string, object>
 		{
 			{ "use_name", productId }
 		};
-		Analytics.CustomEvent("EventUseCash", evntdia);
+		Analytics.CustomEvent("EventUseCash", evntcash);
 		Analytics.Transaction(productId, price, currency, receipt, signature);
 	}
 
@@ -206,11 +206,11 @@ public class AnalyticsMgr : MonoBehaviour
 	/// </summary>
 	public static void EventUseCash(string productId)
 	{
-		var evntdia = new Dictionary<string, object>
+		var evntcash = new Dictionary<string, object>
 		{
 			{ "use_name", productId }
 		};
-		Analytics.CustomEvent("EventUseCash", evntdia);
+		Analytics.CustomEvent("EventUseCash", evntcash);
 	}
 
     public static void EventUseCashTest(string productId)
